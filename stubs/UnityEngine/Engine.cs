@@ -252,7 +252,7 @@ namespace UnityEngine
         // the behaviours active in hierarchy, each checked as it comes
         static IEnumerable<MonoBehaviour> live(Func<MonoBehaviour, bool> wanted)
         {
-            List<MonoBehaviour> behaviours = GameObject.all.ToList().SelectMany(g => g.components.OfType<MonoBehaviour>().ToList()).ToList();
+            List<MonoBehaviour> behaviours = GameObject.all.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
             return behaviours.Where(b => b && b.gameObject.activeInHierarchy && wanted(b));
         }
 

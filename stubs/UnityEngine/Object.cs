@@ -136,11 +136,6 @@ namespace UnityEngine
             return gameObject.GetComponent<T>();
         }
 
-        public bool CompareTag(string value)
-        {
-            return gameObject.CompareTag(value);
-        }
-
         internal Component copyTo(GameObject target)
         {
             Component copy = (Component)MemberwiseClone();
