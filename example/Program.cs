@@ -125,9 +125,12 @@ public static class Game
                 Console.WriteLine("  " + ((key as GameObject)?.name ?? key) + ": " + value);
             }
         }
-        foreach (object key in before.Keys.Except(now.Keys).Where(k => !newScene))
+        if (!newScene)
         {
-            Console.WriteLine("  " + ((key as GameObject)?.name ?? key) + ": gone");
+            foreach (object key in before.Keys.Except(now.Keys))
+            {
+                Console.WriteLine("  " + ((key as GameObject)?.name ?? key) + ": gone");
+            }
         }
         return now;
     }
