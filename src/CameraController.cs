@@ -21,6 +21,12 @@ public class CameraController : MonoBehaviour
 
     public void findCameras()
     {
+        // a camera button found them before this delayed call
+        if(leftCamera)
+        {
+            return;
+        }
+
         leftCamera = GameObject.FindGameObjectWithTag("Camera1");
         rightCamera = GameObject.FindGameObjectWithTag("Camera2");
         frontCamera = GameObject.FindGameObjectWithTag("Camera3");
@@ -46,6 +52,11 @@ public class CameraController : MonoBehaviour
 
     public void RightCameraActive()
     {
+        if(!leftCamera)
+        {
+            findCameras();
+        }
+
         rightCamera.SetActive(true);
         leftCamera.SetActive(false);
         frontCamera.SetActive(false);
@@ -55,6 +66,11 @@ public class CameraController : MonoBehaviour
 
     public void UpCameraActive()
     {
+        if(!leftCamera)
+        {
+            findCameras();
+        }
+
         frontCamera.SetActive(true);
         leftCamera.SetActive(false);
         rightCamera.SetActive(false);
@@ -63,6 +79,11 @@ public class CameraController : MonoBehaviour
 
     public void DownCameraActive()
     {
+        if(!leftCamera)
+        {
+            findCameras();
+        }
+
         RccCamera.SetActive(true);
         leftCamera.SetActive(false);
         rightCamera.SetActive(false);

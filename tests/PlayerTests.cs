@@ -85,10 +85,15 @@ public class PlayerTests : Play
             Assert.Equal(shownCamera, camera());
         }
 
-        // before the cameras are found, the left camera finds them first
+        // before the delayed lookup, a camera button finds them first, and the lookup keeps its choice
         playAsTruck();
         run("CameraController.LeftCameraActive");
         Assert.Equal("Camera1", camera());
+        run("wait 2.1", "CameraController.RightCameraActive");
+        Assert.Equal("Camera2", camera());
+        playAsTruck();
+        run("CameraController.MiddlePressed");
+        Assert.Equal("CarCamera", camera());
     }
 
     [Fact]
