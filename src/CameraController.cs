@@ -21,7 +21,7 @@ public class CameraController : MonoBehaviour
 
     public void findCameras()
     {
-        // a camera button found them before this delayed call
+        // once found, by a camera button or this delayed call, they and the chosen camera stay
         if(leftCamera)
         {
             return;
@@ -52,11 +52,7 @@ public class CameraController : MonoBehaviour
 
     public void RightCameraActive()
     {
-        if(!leftCamera)
-        {
-            findCameras();
-        }
-
+        findCameras();
         rightCamera.SetActive(true);
         leftCamera.SetActive(false);
         frontCamera.SetActive(false);
@@ -66,11 +62,7 @@ public class CameraController : MonoBehaviour
 
     public void UpCameraActive()
     {
-        if(!leftCamera)
-        {
-            findCameras();
-        }
-
+        findCameras();
         frontCamera.SetActive(true);
         leftCamera.SetActive(false);
         rightCamera.SetActive(false);
@@ -79,11 +71,7 @@ public class CameraController : MonoBehaviour
 
     public void DownCameraActive()
     {
-        if(!leftCamera)
-        {
-            findCameras();
-        }
-
+        findCameras();
         RccCamera.SetActive(true);
         leftCamera.SetActive(false);
         rightCamera.SetActive(false);
