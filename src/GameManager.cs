@@ -146,7 +146,7 @@ public class GameManager : MonoBehaviour
         starsRecieved = mTimeManager.givingStars();
 
         showOnStars(starsRecieved);
-        savingStartToPrefs(PlayerPositionManager.currentLevel);
+        savingStarsToPrefs(PlayerPositionManager.currentLevel);
         unlockLevels(PlayerPositionManager.currentLevel);
     }
 
@@ -175,7 +175,7 @@ public class GameManager : MonoBehaviour
 
 
 
-    void savingStartToPrefs (int number)
+    void savingStarsToPrefs (int number)
     {
         switch (number)
         {
