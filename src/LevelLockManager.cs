@@ -27,7 +27,7 @@ public class LevelLockManager : MonoBehaviour
     private int levelTenStars;
 
     private int levelTwo;
-    private int levelThere;
+    private int levelThree;
     private int levelFour;
     private int levelFive;
     private int levelSix;
@@ -46,7 +46,7 @@ public class LevelLockManager : MonoBehaviour
     void Awake()
     {
         levelTwo = PlayerPrefs.GetInt("levelTwo");
-        levelThere = PlayerPrefs.GetInt("levelThere");
+        levelThree = PlayerPrefs.GetInt("levelThere");
         levelFour = PlayerPrefs.GetInt("levelFour");
         levelFive = PlayerPrefs.GetInt("levelFive");
         levelSix = PlayerPrefs.GetInt("levelSix");
@@ -62,7 +62,7 @@ public class LevelLockManager : MonoBehaviour
     void Start()
     {
         levelLocks[0] = levelTwo;
-        levelLocks[1] = levelThere;
+        levelLocks[1] = levelThree;
         levelLocks[2] = levelFour;
         levelLocks[3] = levelFive;
         levelLocks[4] = levelSix;
