@@ -69,8 +69,8 @@ public class PlayerPositionManager : MonoBehaviour
         {
             if (i == num)
             {
-                playerHolder.transform.GetChild(0).gameObject.transform.position = playerPositions[i].transform.position;
-                playerHolder.transform.GetChild(0).gameObject.transform.rotation = playerPositions[i].transform.rotation;
+                playerHolder.transform.GetChild(0).position = playerPositions[i].transform.position;
+                playerHolder.transform.GetChild(0).rotation = playerPositions[i].transform.rotation;
             }
             else
             {
