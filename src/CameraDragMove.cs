@@ -41,7 +41,7 @@ public class CameraDragMove : MonoBehaviour
             {
                 return;
             }
-            Vector3 pos = Camera.main.ScreenToViewportPoint((Input.mousePosition - dragOrigin));
+            Vector3 pos = Camera.main.ScreenToViewportPoint(Input.mousePosition - dragOrigin);
             Vector3 newPosMove = new Vector3(pos.x * dragSpeed, 0, 0);
 
             if (newPosMove.x > 0)

@@ -363,6 +363,6 @@ public class GameManager : MonoBehaviour
     {
         Scene = 0;            // to assign different scene for scene manager
         isBannerCalled = 0;
-        Application.LoadLevel(("AllScenes"));
+        Application.LoadLevel("AllScenes");
     }
 }
